@@ -29,6 +29,8 @@ public class MainMenuState : BaseState
         // asking for it twice.
         if (!Chartboost.hasInterstitial(CBLocation.GameOver))
         Chartboost.cacheInterstitial(CBLocation.GameOver);
+
+        StartCoroutine(playVideo());
     }
     
     public override void OnExit()

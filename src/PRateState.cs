@@ -4,9 +4,9 @@ public class PRateState : BaseState
 {
 	RateGUI gui;
 	
-	public override void OnEntered()
+	public override void OnEnter()
 	{
-		base.OnEntered();
+		base.OnEnter();
 
 		gui = GameObject.FindObjectOfType<RateGUI>();
 		gui.window.show();
@@ -16,7 +16,7 @@ public class PRateState : BaseState
 	{
 		base.OnExit();
 
-		// This guard lets OnExit run safely when OnEntered has not set gui.
+		// This guard lets OnExit run safely when OnEnter has not set gui.
 		if (gui != null)
 		{
 			gui.window.hide();

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class BattleState : BaseState {
+	public int gears;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MapScroller : MonoBehaviour {
+	public BoxCollider firstMapBC;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SpriteResizable : MonoBehaviour {
+	public string spritesPath;
+	public AssetBundleType bundleType;
+}

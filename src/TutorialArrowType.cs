@@ -1,0 +1,1 @@
+public enum TutorialArrowType { B, T, BL, BR }
