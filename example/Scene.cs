@@ -17,6 +17,7 @@ public static class Scene {
 		PlayerPrefs.values.Clear();
 		Chartboost.cached.Clear();
 		GameAnalytics.events.Clear();
+		GameAnalytics.SettingsGA.customArea = null;
 		AppsFlyer.events.Clear();
 		Debug.lines.Clear();
 

@@ -152,6 +152,7 @@ namespace UnityEngine {
 		}
 
 		public static void runFrame (float deltaTime) {
+			Time.frameCount++;
 			Coroutine[] due = coroutines.Where(c => Time.time >= c.resumeAt).ToArray();
 			List<MonoBehaviour> behaviours = GameObject.activeObjects().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 			behaviours.ForEach(b => b.wake());
@@ -168,7 +169,6 @@ namespace UnityEngine {
 			GameObject.activeObjects().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList().ForEach(b => b.call("OnGUI"));
 			GUILayout.pressed = null;
 			Time.time += deltaTime;
-			Time.frameCount++;
 		}
 	}
 
