@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-/// <summary>
-/// Shows comics one at a time; the last one has OK instead of Next and Skip.
-/// </summary>
 public class PTutorialState : BaseState {
 	private GameObject prefab;
 	private string path;

@@ -7,9 +7,6 @@ public class ResolutionHelper {
 		return Screen.height >= HD_MIN_HEIGHT ? "HD" : "SD";
 	}
 
-	/// <summary>
-	/// Loads the sprite spritesPath + definition from the cached bundle into the UI2DSprite beside sr.
-	/// </summary>
 	public static void updateNGUISpriteAtlas (SpriteResizable sr) {
 		AssetBundle bundle = Global.instance.resourcesCache.getAssetBundle(sr.bundleType);
 		sr.GetComponent<UI2DSprite>().sprite2D = bundle.LoadAsset<Sprite>(sr.spritesPath + getDefinition());
