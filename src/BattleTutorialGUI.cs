@@ -142,8 +142,8 @@ public class BattleTutorialGUI : TutorialManager {
 	public void onWaveStarted () {
 		if (_level == 1) {
 			destroyAllHints();
-			// Four tip hints appear once on the first wave; only the HP hint carries an id, so
-			// only it completes a tutorial step.
+			// Four tip hints appear once on the first wave; only the HP hint carries an id, but
+			// as they are timed none completes a tutorial step.
 			if (!tutorial.firstInstructionsShowed && !_firstWaveStarted) {
 				showHint(hpBarHint, LocDB.Get("#hint_tip_hp_bar"), BATTLE_AFTER_WAVE1, 7);
 				showHint(gearsHint, LocDB.Get("#hint_tip_gears"), NONE, 7);

@@ -55,13 +55,13 @@ public class TutorialManager : MonoBehaviour {
 		if (hints == null) {
 			hints = new List<GameObject>();
 		}
-		// Only the latest id is kept, so a hint shown after another overwrites the step that will
-		// be completed.
-		currentId = id;
+		// Only the latest tracked hint's id is kept, so an untimed hint shown after another
+		// overwrites the step that will be completed.
 		
 		if (time > 0) {
 			script.hideAfter(time);
 		} else {
+			currentId = id;
 			hints.Add(instance);
 		}
 	}

@@ -64,8 +64,9 @@ public class TutorialTests : Play {
 		Assert.Equal(0, hints(type("AnthillTutorial onAnthillOpened")));
 		save.numOfWins = 1;
 		Assert.Contains("Open the upgrades", type("AnthillTutorial onAnthillOpened"));
-		save.upgradesWasOpened = 1;
-		Assert.Contains("Open the king's items", type("AnthillTutorial destroyAllHints", "wait 1", "AnthillTutorial onAnthillOpened"));
+		type("AnthillTutorial onUpgradesOpened", "AnthillTutorial destroyAllHints", "wait 6");
+		Assert.Equal(new[] { "07" }, steps);
+		Assert.Contains("Open the king's items", type("AnthillTutorial onAnthillOpened"));
 		save.skillsWasOpened = 1;
 		Assert.Contains("Open your traps", type("set Global playerManager.traps trap", "AnthillTutorial destroyAllHints", "wait 1", "AnthillTutorial onAnthillOpened"));
 		save.trapTutorialInAnthillShowed = true;
