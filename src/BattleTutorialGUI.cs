@@ -41,8 +41,8 @@ public class BattleTutorialGUI : TutorialManager {
 	/// </summary>
 	public void onStartBattle (int level, int difficulty, List<Turret.Type> turrets) {
 		if (level == 1 && !tutorial.firstInstructionsShowed) {
-			place1 = GameObject.Find("TurretPlace1").GetComponent<TurretPlace>() as TurretPlace;
-			place2 = GameObject.Find("TurretPlace2").GetComponent<TurretPlace>() as TurretPlace;
+			place1 = GameObject.Find("TurretPlace1").GetComponent<TurretPlace>();
+			place2 = GameObject.Find("TurretPlace2").GetComponent<TurretPlace>();
 		}
 		_level = level;
 
