@@ -34,8 +34,8 @@ public class GoogleAnalyticsHelper : MonoBehaviour {
 		googleAnalytics.LogItem(transID, name, sku, category, price, quantity, currencyCode);
 	}
 	
-	public static void logSocial(string socialNetwork, string actiom, string socialTarget) {
-		googleAnalytics.LogSocial(socialNetwork, actiom, socialTarget);
+	public static void logSocial(string socialNetwork, string action, string socialTarget) {
+		googleAnalytics.LogSocial(socialNetwork, action, socialTarget);
 	}
 	
 	public static void logTransaction(string transID, string affil, double revenue, double tax, double shipping, string currencyCode) {
