@@ -152,8 +152,7 @@ public class MixpanelHelper {
 	}
 
 	/// <summary>
-	/// Pads to two digits, e.g. 3 becomes "03"; values of 10 and up, and negatives, are left
-	/// unpadded.
+	/// Pads to two digits, e.g. 3 becomes "03"; values of 10 and up are left unpadded.
 	/// </summary>
 	private static string formatStepID0(int step) {
 		return step < 10 ? "0" + step.ToString() : step.ToString();
